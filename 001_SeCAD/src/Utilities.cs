@@ -1,0 +1,78 @@
+using System;
+using System.Data;
+using System.IO;
+using Mono.Data.Sqlite;
+
+namespace SeCAD
+{
+    /// <summary>
+    /// Database and log helpers. The databases are SQLite files in the program's own folder; a
+    /// failing statement throws.
+    /// </summary>
+    class Utilities
+    {
+        public string szSeCADDb = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SeCAD.db");
+        public string szSeCADSpecials = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SeCADSpecials.db");
+        /// <summary>
+        /// The empty specials database shipped with the program.
+        /// </summary>
+        public string szSeCADSpecialsBackup = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SeCADSpecialsBackup.db");
+        public string AppTitleShort = "SeCAD - ";
+
+        public DataTable GetTableBySQL(string sql)
+        {
+            return GetTableBySQL2(szSeCADDb, sql);
+        }
+
+        /// <summary>
+        /// Returns the rows of the statement, or an empty table for INSERT and UPDATE.
+        /// </summary>
+        public DataTable GetTableBySQL2(string szDb, string sql)
+        {
+            return GetTable(szDb, sql, null);
+        }
+
+        private DataTable GetTable(string szDb, string sql, string sValue)
+        {
+            DataTable dt = new DataTable();
+            using (SqliteConnection cn = new SqliteConnection("Data Source=" + szDb + ";FailIfMissing=True"))
+            using (SqliteCommand cmd = new SqliteCommand(sql, cn))
+            {
+                if (sValue != null)
+                    cmd.Parameters.AddWithValue("@value", sValue);
+                new SqliteDataAdapter(cmd).Fill(dt);
+            }
+            return dt;
+        }
+
+        public bool IsPartExistInPartsDb(string szPartNumber)
+        {
+            return GetTable(szSeCADDb, "SELECT Part_Number FROM parts_database WHERE Part_Number = @value", szPartNumber).Rows.Count > 0;
+        }
+
+        public bool IsPartExistInType(string szPartNumber)
+        {
+            return GetTable(szSeCADDb, "SELECT Type FROM Types WHERE Type = @value", szPartNumber).Rows.Count > 0;
+        }
+
+        /// <summary>
+        /// The field's first value where the condition holds, or "" when there is none.
+        /// </summary>
+        public string GetStringFromTable(string szTable, string szField, string szWhere)
+        {
+            DataTable dt = GetTableBySQL(string.Format("SELECT {0} FROM {1} WHERE {2}", szField, szTable, szWhere));
+            return dt.Rows.Count > 0 ? dt.Rows[0][0].ToString() : "";
+        }
+
+        /// <summary>
+        /// Appends the message as one line to LogFileName.txt in the Documents folder; "" stands
+        /// for SeCAD's own log file.
+        /// </summary>
+        public void Log(string Message, string LogFileName)
+        {
+            if (LogFileName == "")
+                LogFileName = "SeCAD";
+            File.AppendAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), LogFileName + ".txt"), Message + Environment.NewLine);
+        }
+    }
+}
