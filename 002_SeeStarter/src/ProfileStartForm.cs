@@ -741,6 +741,9 @@ namespace SeeStarter
                 {
                     lk.SetValue("UseAsViewerApplication", "False", RegistryValueKind.String);
                 }
+                // Closing the keys writes their values out before the registry file is imported.
+                rk.Close();
+                lk.Close();
             }
             catch (Exception)
             {
