@@ -42,12 +42,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs a command that shows a message box, and closes the box.
+        /// Runs a command that shows a message box, keeps its text and closes it.
         /// </summary>
         void RunAnswered(params string[] args)
         {
             sMessage = null;
-            Ui.Answer(f => f.Text == "SeCAD - Specials", f => { sMessage = f.Text; f.Close(); });
+            Ui.Answer(f => f.Text == "SeCAD - Specials", f => { sMessage = Ui.Field<string>(f, "msgbox_text"); f.Close(); });
             Run(args);
         }
 
@@ -92,13 +92,21 @@ namespace Tests
             Assert.Equal(new[] { string.Join("|", "Specials", sGroup, sDescr, sX, sY, "FunctionText:" + sDescr + ";", sCost, sTime, sMargin, sWeight, "M") }, Part(sDb, sPart));
         }
 
+        /// <summary>
+        /// The part as save and update write it: in both databases, with its type.
+        /// </summary>
+        void AssertEverywhere(string sPart, string sGroup, string sDescr, string sX, string sY, string sCost, string sTime, string sMargin, string sWeight)
+        {
+            AssertSaved(sMain, sPart, sGroup, sDescr, sX, sY, sCost, sTime, sMargin, sWeight);
+            AssertSaved(sSpecials, sPart, sGroup, sDescr, sX, sY, sCost, sTime, sMargin, sWeight);
+            Assert.Equal(Properties(sGroup, sCost, sWeight, sTime, sMargin, sDescr, sX), Type(sPart));
+        }
+
         [Fact]
         public void SaveOfANewPartWritesBothDatabasesAndItsType()
         {
             Run("save", "SP-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
-            AssertSaved(sMain, "SP-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
-            AssertSaved(sSpecials, "SP-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
-            Assert.Equal(Properties("Group A", "12.5", "1.5", "3", "10", "Panel", "100"), Type("SP-1"));
+            AssertEverywhere("SP-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
         }
 
         [Fact]
@@ -106,9 +114,7 @@ namespace Tests
         {
             Run("save", "SP-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
             Run("save", "SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
-            AssertSaved(sMain, "SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
-            AssertSaved(sSpecials, "SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
-            Assert.Equal(Properties("Group B", "13", "2", "4", "11", "Cabinet", "120"), Type("SP-1"));
+            AssertEverywhere("SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
         }
 
         [Fact]
@@ -116,14 +122,11 @@ namespace Tests
         {
             Run("save", "SP-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
             Run("update", "SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
-            AssertSaved(sMain, "SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
-            AssertSaved(sSpecials, "SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
-            Assert.Equal(Properties("Group B", "13", "2", "4", "11", "Cabinet", "120"), Type("SP-1"));
+            AssertEverywhere("SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
 
             RunAnswered("update", "SP-1", "Group C", "Door", "0", "220", "14", "5", "12", "3");
-            Assert.NotNull(sMessage);
-            AssertSaved(sMain, "SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
-            Assert.Equal(Properties("Group B", "13", "2", "4", "11", "Cabinet", "120"), Type("SP-1"));
+            Assert.Equal("Please make sure to set an X and Y dimension for the special before saving", sMessage);
+            AssertEverywhere("SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
         }
 
         [Fact]
@@ -180,7 +183,7 @@ namespace Tests
         public void SaveWithABadNumberShowsTheErrorAndStoresNoPart()
         {
             RunAnswered("save", "SP-1", "Group A", "Panel", "1 00", "200", "12.5", "3", "10", "1.5");
-            Assert.NotNull(sMessage);
+            Assert.Equal("Error Saving New Special", sMessage);
             Assert.Empty(Part(sMain, "SP-1"));
             Assert.Empty(Part(sSpecials, "SP-1"));
         }

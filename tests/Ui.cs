@@ -42,7 +42,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Once a modal window with this title opens, hands it to answer, which must close it.
+        /// Once a window that isIt picks opens (a modal one, as a rule), hands it to answer, which
+        /// must close it.
         /// </summary>
         public static void Answer(Func<Form, bool> isIt, Action<Form> answer)
         {
