@@ -165,7 +165,7 @@ namespace Tests
         [Fact]
         public void UpdateAllWritesTypesAndCopiesEachSpecialIntoTheSpecialsDatabase()
         {
-            Rows(sMain, "INSERT INTO parts_database VALUES ('Specials', @part, 'Group A', 'Panel', 1, 'Schneider Electric', 100, 200, 0, " +
+            Rows(sMain, "INSERT INTO parts_database VALUES ('Specials', @part, 'Group A', 'Panel', 1, 'Maker', 100, 200, 0, " +
                 "'14/07/2021', 'SPECIAL', 'FunctionText:Panel;', 12.5, 3, 10, 1.5, 'M')", "UA-1");
             Run("updateall");
             Assert.Equal(Properties("Group A", "12.5", "1.5", "3", "10", "FunctionText:Panel;", "100"), Type("UA-1"));
