@@ -16,6 +16,11 @@ namespace SeeStarter
         public ProfileStartForm()
         {
             InitializeComponent();
+            // Mono gives a text box its own edit menu, which hides cmsPaths; with none, the path
+            // boxes show cmsPaths as they do on Windows.
+            tbProjectPath.ContextMenu = null;
+            tbSymbolsPath.ContextMenu = null;
+            tbTemplatesPath.ContextMenu = null;
         }
 
         public static string progName = "SEE";
