@@ -196,7 +196,15 @@ namespace Tests
             var f = Open();
             TextBox tb = Box(f, "tbSymbolsPath");
             tb.Text = @"D:\Work\Job\Symbols\";
-            f.ActiveControl = tb;
+            System.Drawing.Point p = tb.PointToScreen(new System.Drawing.Point(tb.Width / 2, tb.Height / 2));
+            // Another menu would hold the test until Escape closes it.
+            var escape = new Timer { Interval = 3000 };
+            escape.Tick += (s, e) => { escape.Stop(); Ui.Run("xdotool", "key Escape"); };
+            escape.Start();
+            // Click into the box, then open its menu as a user does.
+            Ui.Run("xdotool", "mousemove " + p.X + " " + p.Y + " click 1 click 3");
+            Assert.True(Ui.WaitFor(() => Ui.Field<ContextMenuStrip>(f, "cmsPaths").Visible, 2000), "The path menu did not open");
+            escape.Stop();
             Click(f, "copyThisRootPathToOthersToolStripMenuItem");
             Assert.Equal(@"D:\Work\Job\Projects\", Box(f, "tbProjectPath").Text);
             Assert.Equal(@"D:\Work\Job\Symbols\", tb.Text);
