@@ -31,7 +31,7 @@ namespace SeeStub
             foreach (string sLine in File.ReadAllLines(args[args.Length - 1]))
             {
                 string s = sLine.Trim();
-                Match m = rxValue.Match(s);
+                Match m;
                 if (s.StartsWith("[") && s.EndsWith("]"))
                 {
                     string sKey = s.Substring(1, s.Length - 2).Trim('\\');
@@ -40,7 +40,7 @@ namespace SeeStub
                     rk = !sKey.StartsWith("-") && roots.TryGetValue(i < 0 ? sKey : sKey.Substring(0, i), out root)
                         ? (i < 0 ? root : root.CreateSubKey(sKey.Substring(i + 1))) : null;
                 }
-                else if (rk != null && m.Success)
+                else if (rk != null && (m = rxValue.Match(s)).Success)
                 {
                     rk.SetValue(m.Groups[1].Value == "@" ? "" : Unescape(m.Groups[2].Value), Unescape(m.Groups[3].Value));
                 }
