@@ -42,13 +42,13 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs a command that shows a message box, keeps its text and closes it.
+        /// Runs a command; a message box that it shows is closed, and its text kept.
         /// </summary>
         void RunAnswered(params string[] args)
         {
             sMessage = null;
-            Ui.Answer(f => f.Text == "SeCAD - Specials", f => { sMessage = Ui.Field<string>(f, "msgbox_text"); f.Close(); });
-            Run(args);
+            using (Ui.Answer(f => f.Text == "SeCAD - Specials", f => { sMessage = Ui.Field<string>(f, "msgbox_text"); f.Close(); }))
+                Run(args);
         }
 
         static DataTable Rows(string sDb, string sql, string sPart)
@@ -71,14 +71,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// The part's Types row and its distinct type properties, as "id=value", in id order.
+        /// The part's Types row and its type properties, as "id=value", in id order.
         /// </summary>
         string[] Type(string sPart)
         {
             DataTable dt = Rows(sMain, "SELECT t.Description || ' ' || t.Supplier || ' ' || t.GoodsGroup, p.TypePropertyID || '=' || p.TypeProperty " +
                 "FROM Types t LEFT JOIN TypeProperties p ON p.TypeCounter = t.Counter WHERE t.Type = @part ORDER BY p.TypePropertyID", sPart);
             return dt.Rows.Cast<DataRow>().Select(r => r[0].ToString()).Distinct()
-                .Concat(dt.Rows.Cast<DataRow>().Select(r => r[1].ToString()).Distinct()).ToArray();
+                .Concat(dt.Rows.Cast<DataRow>().Select(r => r[1].ToString())).ToArray();
         }
 
         static string[] Properties(string sGroup, string sCost, string sWeight, string sTime, string sMargin, string sDescr, string sX)
@@ -105,28 +105,30 @@ namespace Tests
         [Fact]
         public void SaveOfANewPartWritesBothDatabasesAndItsType()
         {
-            Run("save", "SP-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
-            AssertEverywhere("SP-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
+            RunAnswered("save", "SP-1", "Men's", "8' Panel", "100", "200", "12.5", "3", "10", "1.5");
+            Assert.Null(sMessage);
+            AssertEverywhere("SP-1", "Men's", "8' Panel", "100", "200", "12.5", "3", "10", "1.5");
         }
 
         [Fact]
         public void SaveOfAKnownPartUpdatesItEverywhere()
         {
             Run("save", "SP-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
-            Run("save", "SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
-            AssertEverywhere("SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
+            Run("save", "SP-1", "Men's", "8' Cabinet", "120", "220", "13", "4", "11", "2");
+            AssertEverywhere("SP-1", "Men's", "8' Cabinet", "120", "220", "13", "4", "11", "2");
         }
 
         [Fact]
         public void UpdateChangesAPartButNotWithoutItsDimensions()
         {
             Run("save", "SP-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
-            Run("update", "SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
-            AssertEverywhere("SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
+            RunAnswered("update", "SP-1", "Men's", "8' Cabinet", "120", "220", "13", "4", "11", "2");
+            Assert.Null(sMessage);
+            AssertEverywhere("SP-1", "Men's", "8' Cabinet", "120", "220", "13", "4", "11", "2");
 
             RunAnswered("update", "SP-1", "Group C", "Door", "0", "220", "14", "5", "12", "3");
             Assert.Equal("Please make sure to set an X and Y dimension for the special before saving", sMessage);
-            AssertEverywhere("SP-1", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
+            AssertEverywhere("SP-1", "Men's", "8' Cabinet", "120", "220", "13", "4", "11", "2");
         }
 
         [Fact]
@@ -139,7 +141,7 @@ namespace Tests
             AssertSaved(sMain, "SP-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
             Assert.Equal(Properties("Group A", "12.5", "1.5", "3", "10", "Panel", "100"), Type("SP-1"));
             AssertSaved(sMain, "SP-2", "Group B", "Cabinet", "120", "220", "13", "4", "11", "2");
-            Assert.Equal(Properties("Group B", "13", "2", "4", "11", "FunctionText:Cabinet;", "120"), Type("SP-2"));
+            Assert.Equal(Properties("Group B", "13", "2", "4", "11", "Cabinet", "120"), Type("SP-2"));
         }
 
         [Fact]
@@ -155,7 +157,7 @@ namespace Tests
             Run("migrate", sFrom, sTo);
             AssertSaved(sMain, "MG-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
             AssertSaved(sTo, "MG-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
-            Assert.Equal(Properties("Group A", "12.5", "1.5", "3", "10", "FunctionText:Panel;", "100"), Type("MG-1"));
+            Assert.Equal(Properties("Group A", "12.5", "1.5", "3", "10", "Panel", "100"), Type("MG-1"));
             Assert.Empty(Part(sMain, "MG-BAD"));
             Assert.Equal(new[] { "Check Specials Migration Error: MG-BAD" }, File.ReadAllLines(sLog));
             File.Delete(sFrom);
@@ -168,7 +170,8 @@ namespace Tests
             Rows(sMain, "INSERT INTO parts_database VALUES ('Specials', @part, 'Group A', 'Panel', 1, 'Maker', 100, 200, 0, " +
                 "'14/07/2021', 'SPECIAL', 'FunctionText:Panel;', 12.5, 3, 10, 1.5, 'M')", "UA-1");
             Run("updateall");
-            Assert.Equal(Properties("Group A", "12.5", "1.5", "3", "10", "FunctionText:Panel;", "100"), Type("UA-1"));
+            Run("updateall");
+            Assert.Equal(Properties("Group A", "12.5", "1.5", "3", "10", "Panel", "100"), Type("UA-1"));
             AssertSaved(sSpecials, "UA-1", "Group A", "Panel", "100", "200", "12.5", "3", "10", "1.5");
         }
 

@@ -43,9 +43,9 @@ namespace Tests
 
         /// <summary>
         /// Once a window that isIt picks opens (a modal one, as a rule), hands it to answer, which
-        /// must close it.
+        /// must close it. Disposing the timer stops the watch.
         /// </summary>
-        public static void Answer(Func<Form, bool> isIt, Action<Form> answer)
+        public static System.Windows.Forms.Timer Answer(Func<Form, bool> isIt, Action<Form> answer)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -58,6 +58,7 @@ namespace Tests
                 }
             };
             timer.Start();
+            return timer;
         }
 
         public static void Run(string sProgram, string sArgs)

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -23,33 +24,36 @@ namespace SeCAD
         public void SaveSpecial(string szPartNumber, string szGroup, string szDescr, string izX,
             string izY, string izCost, string izTime, string izMargin, string izWeight)
         {
-            szGroup = szGroup.Replace("'", "''");
             CheckForSpecialsDb();
             if (!u.IsPartExistInPartsDb(szPartNumber))
             {
-                string szPart = string.Format(@"'Specials','{0}','{1}','{2}',1,'Schneider Electric',{3},{4},0,'14/07/2021',
-                            'SPECIAL','{5}',{6},{7},{8},{9},'M')", szPartNumber, szGroup, szDescr,
-                            izX, izY, "FunctionText:" + szDescr + ";", izCost, izTime, izMargin, izWeight);
+                string szPart = @"'Specials',@0,@1,@2,1,'Schneider Electric',@3,@4,0,@10,
+                            'SPECIAL',@5,@6,@7,@8,@9,'M')";
+                object[] values = { szPartNumber, szGroup, szDescr,
+                            u.Number(izX), u.Number(izY), "FunctionText:" + szDescr + ";", u.Number(izCost), u.Number(izTime), u.Number(izMargin), u.Number(izWeight),
+                            DateTime.Today.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) };
                 string sql = sqlAddPart + sqlDefaultFields + ") VALUES (" + szPart;
                 try
                 {
-                    u.GetTableBySQL(sql);
-                    u.GetTableBySQL2(u.szSeCADSpecials, sql);
+                    u.GetTableBySQL(sql, values);
+                    u.GetTableBySQL2(u.szSeCADSpecials, sql, values);
                 }
                 catch (Exception x)
                 {
                     MessageBox.Show("Error Saving New Special", u.AppTitleShort + "Specials", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
             }
             else
             {
-                string szUpdatePart = string.Format(@"SET Detailed_Description1 = '{0}',Category = '{1}',X= {2},Y = {3}, Attribute_Text = '{4}'," +
-                    "Buying_Price = {5}, Assembly_Time = {6}, Discount = {7}, weight= {8}, Part_Type = 'Specials', user29 = 'M'",
-                    szGroup, szDescr, izX, izY, "FunctionText:" + szDescr + ";", izCost, izTime, izMargin, izWeight);
-                string szWhere = string.Format(" WHERE part_number = '{0}'", szPartNumber);
+                string szUpdatePart = @"SET Detailed_Description1 = @0,Category = @1,X= @2,Y = @3, Attribute_Text = @4," +
+                    "Buying_Price = @5, Assembly_Time = @6, Discount = @7, weight= @8, Part_Type = 'Specials', user29 = 'M'";
+                object[] values = { szGroup, szDescr, u.Number(izX), u.Number(izY), "FunctionText:" + szDescr + ";",
+                    u.Number(izCost), u.Number(izTime), u.Number(izMargin), u.Number(izWeight), szPartNumber };
+                string szWhere = " WHERE part_number = @9";
                 string sqlUpdate = sqlUpdatePart + szUpdatePart + szWhere;
-                u.GetTableBySQL(sqlUpdate);
-                u.GetTableBySQL2(u.szSeCADSpecials, sqlUpdate);
+                u.GetTableBySQL(sqlUpdate, values);
+                u.GetTableBySQL2(u.szSeCADSpecials, sqlUpdate, values);
             }
             UpdateTypeProperties(szPartNumber, szGroup, izCost,izWeight, izTime, izMargin, szDescr,
                 izX);
@@ -65,21 +69,20 @@ namespace SeCAD
                 {
                     string sPartNo = dr["part_number"].ToString();
                     string sBetriebsmittelkennzeichen = dr["user29"].ToString();
-                    string values = string.Format(@"'Specials','{0}','{1}','{2}',1,'Schneider Electric',{3},{4},0,'14/07/2021',
-                                'SPECIAL','{5}',{6},{7},{8},{9},'{10}')",
-                                sPartNo, dr["Detailed_Description1"].ToString(),
-                                dr["Category"].ToString(), dr["X"].ToString(), dr["Y"].ToString(), dr["Attribute_Text"].ToString(),
-                                dr["Buying_Price"].ToString(), dr["Assembly_Time"].ToString(), dr["Discount"].ToString(),
-                                dr["weight"].ToString(), sBetriebsmittelkennzeichen);
-                    string sql = sqlAddPart + sqlDefaultFields + ") VALUES (" + values;
+                    object[] values = { sPartNo, dr["Detailed_Description1"].ToString(),
+                                dr["Category"].ToString(), u.Number(dr["X"].ToString()), u.Number(dr["Y"].ToString()), dr["Attribute_Text"].ToString(),
+                                u.Number(dr["Buying_Price"].ToString()), u.Number(dr["Assembly_Time"].ToString()), u.Number(dr["Discount"].ToString()),
+                                u.Number(dr["weight"].ToString()), sBetriebsmittelkennzeichen, dr["Date_Created"].ToString() };
+                    string sql = sqlAddPart + sqlDefaultFields + @") VALUES ('Specials',@0,@1,@2,1,'Schneider Electric',@3,@4,0,@11,
+                                'SPECIAL',@5,@6,@7,@8,@9,@10)";
                     try
                     {
                         if (!u.IsPartExistInPartsDb(sPartNo))
                         {
-                            u.GetTableBySQL(sql);
+                            u.GetTableBySQL(sql, values);
                             string desc = dr["Detailed_Description1"].ToString();
                             UpdateTypeProperties(sPartNo, desc, dr["Buying_Price"].ToString(), dr["weight"].ToString(),
-                            dr["Assembly_Time"].ToString(), dr["Discount"].ToString(), dr["Attribute_Text"].ToString(),
+                            dr["Assembly_Time"].ToString(), dr["Discount"].ToString(), dr["Category"].ToString(),
                                 dr["X"].ToString());
                         }
                             
@@ -102,19 +105,20 @@ namespace SeCAD
                 {
                     string sPartNo = dr["part_number"].ToString();
                     string sBetriebsmittelkennzeichen = dr["user29"].ToString();
-                    string values = string.Format(@"'Specials','{0}','{1}','{2}',1,'Schneider Electric',{3},{4},0,'14/07/2024',
-                                'SPECIAL','{5}',{6},{7},{8},{9},'{10}')",
-                                sPartNo, dr["Detailed_Description1"].ToString(),
-                                dr["Category"].ToString(), dr["X"].ToString(), dr["Y"].ToString(), dr["Attribute_Text"].ToString(),
-                                dr["Buying_Price"].ToString(), dr["Assembly_Time"].ToString(), dr["Discount"].ToString(),
-                                dr["weight"].ToString(), sBetriebsmittelkennzeichen);
-                    string sql = sqlAddPart + sqlDefaultFields + ") VALUES (" + values;
+                    object[] values = { sPartNo, dr["Detailed_Description1"].ToString(),
+                                dr["Category"].ToString(), u.Number(dr["X"].ToString()), u.Number(dr["Y"].ToString()), dr["Attribute_Text"].ToString(),
+                                u.Number(dr["Buying_Price"].ToString()), u.Number(dr["Assembly_Time"].ToString()), u.Number(dr["Discount"].ToString()),
+                                u.Number(dr["weight"].ToString()), sBetriebsmittelkennzeichen, dr["Date_Created"].ToString() };
+                    string sql = sqlAddPart + sqlDefaultFields + @") VALUES ('Specials',@0,@1,@2,1,'Schneider Electric',@3,@4,0,@11,
+                                'SPECIAL',@5,@6,@7,@8,@9,@10)";
                     try {
-                            u.GetTableBySQL2(u.szSeCADDb, sql);
-                            u.GetTableBySQL2(databaseTo, sql);
+                            if (!u.IsPartExistInPartsDb(sPartNo))
+                                u.GetTableBySQL2(u.szSeCADDb, sql, values);
+                            if (!u.IsPartExistInPartsDb(databaseTo, sPartNo))
+                                u.GetTableBySQL2(databaseTo, sql, values);
                             string desc = dr["Detailed_Description1"].ToString();
                             UpdateTypeProperties(sPartNo, desc, dr["Buying_Price"].ToString(), dr["weight"].ToString(),
-                            dr["Assembly_Time"].ToString(), dr["Discount"].ToString(), dr["Attribute_Text"].ToString(),
+                            dr["Assembly_Time"].ToString(), dr["Discount"].ToString(), dr["Category"].ToString(),
                                 dr["X"].ToString());
                     }
                     catch (Exception x)
@@ -137,30 +141,28 @@ namespace SeCAD
                         string desc = dr["Detailed_Description1"].ToString();                        
 
                         UpdateTypeProperties(sPartNo, desc, dr["Buying_Price"].ToString(), dr["weight"].ToString(),
-                             dr["Assembly_Time"].ToString(), dr["Discount"].ToString(), dr["Attribute_Text"].ToString(),
+                             dr["Assembly_Time"].ToString(), dr["Discount"].ToString(), dr["Category"].ToString(),
                                 dr["X"].ToString());
-                        StringBuilder cmDescr = new StringBuilder();
-                        cmDescr.Append(")" +
-                                @" VALUES ('" + dr["Part_Type"].ToString() + "', '");
-                        cmDescr.Append(sPartNo + @"', '");
-                        cmDescr.Append(dr["Detailed_Description1"].ToString() + @"', '");
-                        cmDescr.Append(dr["Category"].ToString() + @"', ");
-                        cmDescr.Append(dr["Quantity_Per_Unit"].ToString() + @", '");
-                        cmDescr.Append(dr["Manufacturer"].ToString() + @"', ");
-                        cmDescr.Append(dr["X"].ToString() + @", ");
-                        cmDescr.Append(dr["Y"].ToString() + @", ");
-                        cmDescr.Append(dr["Z"].ToString() + @", '");
-                        cmDescr.Append(dr["Date_Created"].ToString() + @"', '");
-                        cmDescr.Append(dr["Layout_Symbol"].ToString() + @"', '");
-                        cmDescr.Append(dr["Attribute_Text"].ToString() + @"', ");
-                        cmDescr.Append(dr["Buying_Price"].ToString() + @", ");
-                        cmDescr.Append(dr["Assembly_Time"].ToString() + @", ");
-                        cmDescr.Append(dr["Discount"].ToString() + @", ");
-                        cmDescr.Append(dr["weight"].ToString() + @", '");
-                        cmDescr.Append(dr["User29"].ToString() + @"')");
-                        string sql = sqlAddPart + sqlDefaultFields + cmDescr.ToString();
+                        object[] values = { dr["Part_Type"].ToString(), sPartNo,
+                            dr["Detailed_Description1"].ToString(),
+                            dr["Category"].ToString(),
+                            u.Number(dr["Quantity_Per_Unit"].ToString()),
+                            dr["Manufacturer"].ToString(),
+                            u.Number(dr["X"].ToString()),
+                            u.Number(dr["Y"].ToString()),
+                            u.Number(dr["Z"].ToString()),
+                            dr["Date_Created"].ToString(),
+                            dr["Layout_Symbol"].ToString(),
+                            dr["Attribute_Text"].ToString(),
+                            u.Number(dr["Buying_Price"].ToString()),
+                            u.Number(dr["Assembly_Time"].ToString()),
+                            u.Number(dr["Discount"].ToString()),
+                            u.Number(dr["weight"].ToString()),
+                            dr["User29"].ToString() };
+                        string sql = sqlAddPart + sqlDefaultFields + ") VALUES (@0,@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11,@12,@13,@14,@15,@16)";
 
-                        u.GetTableBySQL2(u.szSeCADSpecials, sql);
+                        if (!u.IsPartExistInPartsDb(u.szSeCADSpecials, sPartNo))
+                            u.GetTableBySQL2(u.szSeCADSpecials, sql, values);
                     }
                 }
         }
@@ -174,15 +176,16 @@ namespace SeCAD
                 return false;
             }
             bool bSuccess = false;
-            string szUpdatePart = string.Format(@"SET Detailed_Description1 = '{0}',Category = '{1}',X= {2},Y = {3}, Attribute_Text = '{4}'," +
-                "Buying_Price = '{5}', Assembly_Time = '{6}', Discount = '{7}', weight= {8}, Part_Type = 'Specials', user29 = 'M'",
-                    szGroup, szDescr, izX, izY, "FunctionText:" + szDescr + ";", izCost, izTime, izMargin, izWeight);
-            string szWhere = string.Format(" WHERE part_number = '{0}'", szPartNumber);
+            string szUpdatePart = @"SET Detailed_Description1 = @0,Category = @1,X= @2,Y = @3, Attribute_Text = @4," +
+                "Buying_Price = @5, Assembly_Time = @6, Discount = @7, weight= @8, Part_Type = 'Specials', user29 = 'M'";
+            object[] values = { szGroup, szDescr, u.Number(izX), u.Number(izY), "FunctionText:" + szDescr + ";",
+                izCost, izTime, izMargin, u.Number(izWeight), szPartNumber };
+            string szWhere = " WHERE part_number = @9";
             string sql = sqlUpdatePart + szUpdatePart + szWhere;
             try
             {
-                u.GetTableBySQL(sql);
-                u.GetTableBySQL2(u.szSeCADSpecials, sql);
+                u.GetTableBySQL(sql, values);
+                u.GetTableBySQL2(u.szSeCADSpecials, sql, values);
                 UpdateTypeProperties(szPartNumber, szGroup, izCost, izWeight, izTime, izMargin, szDescr,izX);
                 bSuccess = true;
             }
@@ -199,83 +202,66 @@ namespace SeCAD
             {
                 sGroup = "-";
             }
-            else
-            {
-                sGroup = sGroup.Replace("'", "''");
-            }
             string sqlInsert = @"INSERT INTO TypeProperties ([TypeCounter],[TypePropertyID],[TypeProperty]) VALUES ";
             string sqlUpdate = @"UPDATE TypeProperties SET ";
             if (!u.IsPartExistInType(sPartNo))
             {
                 
                 // Add to type
-                string szChange = string.Format(@"INSERT INTO Types ([Type],[Description],[Supplier],[GoodsGroup]) 
-                                VALUES ('{0}','{1}',4,1)", sPartNo, sGroup);
-                u.GetTableBySQL(szChange);
-                string ncounter = u.GetStringFromTable("Types", "Counter", string.Format("Type ='{0}'", sPartNo));
+                string szChange = @"INSERT INTO Types ([Type],[Description],[Supplier],[GoodsGroup]) 
+                                VALUES (@0,@1,4,1)";
+                u.GetTableBySQL(szChange, sPartNo, sGroup);
+                string ncounter = u.GetStringFromTable("Types", "Counter", "Type = @0", sPartNo);
                 if (ncounter != "")
                 {
                     //costprice
-                    string sinsert = string.Format("{0} ({1},{2},'{3}')", sqlInsert, ncounter, "12000150", sCost);
-                    u.GetTableBySQL(sinsert);
+                    string sinsert = sqlInsert + "(@0,@1,@2)";
+                    u.GetTableBySQL(sinsert, ncounter, "12000150", sCost);
                     //weight
-                    sinsert = string.Format("{0} ({1},{2},'{3}')", sqlInsert, ncounter, "12000070", sWeight);
-                    u.GetTableBySQL(sinsert);
+                    u.GetTableBySQL(sinsert, ncounter, "12000070", sWeight);
                     //assemblytime
-                    sinsert = string.Format("{0} ({1},{2},'{3}')", sqlInsert, ncounter, "12000080", sTime);
-                    u.GetTableBySQL(sinsert);
+                    u.GetTableBySQL(sinsert, ncounter, "12000080", sTime);
                     //discount - specials
-                    sinsert = string.Format("{0} ({1},{2},'{3}')", sqlInsert, ncounter, "12000090", sMargin);
-                    u.GetTableBySQL(sinsert);
+                    u.GetTableBySQL(sinsert, ncounter, "12000090", sMargin);
                     //detailed description
-                    sinsert = string.Format("{0} ({1},{2},'{3}')", sqlInsert, ncounter, "12000120", sDescription);
-                    u.GetTableBySQL(sinsert);
+                    u.GetTableBySQL(sinsert, ncounter, "12000120", sDescription);
                     //system name
-                    sinsert = string.Format("{0} ({1},{2},'{3}')", sqlInsert, ncounter, "12000020", "M");
-                    u.GetTableBySQL(sinsert);
+                    u.GetTableBySQL(sinsert, ncounter, "12000020", "M");
                     //x dimension
-                    sinsert = string.Format("{0} ({1},{2},'{3}')", sqlInsert, ncounter, "12000040", sWidth);
-                    u.GetTableBySQL(sinsert);
+                    u.GetTableBySQL(sinsert, ncounter, "12000040", sWidth);
                     //group
-                    sinsert = string.Format("{0} ({1},{2},'{3}')", sqlInsert, ncounter, "12001021", "Specials");
-                    u.GetTableBySQL(sinsert);
+                    u.GetTableBySQL(sinsert, ncounter, "12001021", "Specials");
                     return;
                 }
             }
             else
             {
-                string szChange = string.Format(@"UPDATE Types SET [Description] = '{1}',[Supplier] = 4,[GoodsGroup] = 1 WHERE [Type] = '{0}'", sPartNo, sGroup);
-                u.GetTableBySQL(szChange);
-                string ncounter = u.GetStringFromTable("Types", "Counter", string.Format("Type ='{0}'", sPartNo));
+                string szChange = @"UPDATE Types SET [Description] = @1,[Supplier] = 4,[GoodsGroup] = 1 WHERE [Type] = @0";
+                u.GetTableBySQL(szChange, sPartNo, sGroup);
+                string ncounter = u.GetStringFromTable("Types", "Counter", "Type = @0", sPartNo);
                 if (ncounter != "")
                 {
                     //costprice
-                    string supdate = sqlUpdate + string.Format("[TypePropertyID] = {1},[TypeProperty] ='{2}' WHERE [TypeCounter] = {0} AND [TypePropertyID] = {1}", ncounter, "12000150", sCost);
-                    u.GetTableBySQL(supdate);
+                    string supdate = sqlUpdate + "[TypePropertyID] = @1,[TypeProperty] = @2 WHERE [TypeCounter] = @0 AND [TypePropertyID] = @1";
+                    u.GetTableBySQL(supdate, ncounter, "12000150", sCost);
                     //weight
-                    supdate = sqlUpdate + string.Format("[TypePropertyID] = {1},[TypeProperty] ='{2}' WHERE [TypeCounter] = {0} AND [TypePropertyID] = {1}", ncounter, "12000070", sWeight);
-                    u.GetTableBySQL(supdate);
+                    u.GetTableBySQL(supdate, ncounter, "12000070", sWeight);
                     //assemblytime
-                    supdate = sqlUpdate + string.Format("[TypePropertyID] = {1},[TypeProperty] ='{2}' WHERE [TypeCounter] = {0} AND [TypePropertyID] = {1}", ncounter, "12000080", sTime);
-                    u.GetTableBySQL(supdate);
+                    u.GetTableBySQL(supdate, ncounter, "12000080", sTime);
                     //discount - specials
-                    supdate = sqlUpdate + string.Format("[TypePropertyID] = {1},[TypeProperty] ='{2}' WHERE [TypeCounter] = {0} AND [TypePropertyID] = {1}", ncounter, "12000090", sMargin);
-                    u.GetTableBySQL(supdate);
-                    supdate = string.Format("{0} ({1},{2},'{3}')", sqlInsert, ncounter, "12000090", sMargin);
-                    u.GetTableBySQL(supdate);
+                    u.GetTableBySQL(supdate, ncounter, "12000090", sMargin);
+                    // A type that has no discount yet gets it once.
+                    if (u.GetStringFromTable("TypeProperties", "TypeCounter", "TypeCounter = @0 AND TypePropertyID = @1", ncounter, "12000090") == "")
+                        u.GetTableBySQL(sqlInsert + "(@0,@1,@2)", ncounter, "12000090", sMargin);
 
                     //detailed description
-                    supdate = sqlUpdate + string.Format("[TypePropertyID] = {1},[TypeProperty] ='{2}' WHERE [TypeCounter] = {0} AND [TypePropertyID] = {1}", ncounter, "12000120", sDescription);
-                    u.GetTableBySQL(supdate);
+                    u.GetTableBySQL(supdate, ncounter, "12000120", sDescription);
                     //system name
-                    supdate = sqlUpdate + string.Format("[TypePropertyID] = {1},[TypeProperty] ='{2}' WHERE [TypeCounter] = {0} AND [TypePropertyID] = {1}", ncounter, "12000020", "M");
-                    u.GetTableBySQL(supdate);
+                    u.GetTableBySQL(supdate, ncounter, "12000020", "M");
                     //x dimension
-                    supdate = sqlUpdate + string.Format("[TypePropertyID] = {1},[TypeProperty] ='{2}' WHERE [TypeCounter] = {0} AND [TypePropertyID] = {1}", ncounter, "12000040", sWidth);
-                    u.GetTableBySQL(supdate);
+                    u.GetTableBySQL(supdate, ncounter, "12000040", sWidth);
                     //group
-                    supdate = sqlUpdate + string.Format("[TypePropertyID] = {1},[TypeProperty] ='{2}' WHERE [TypeCounter] = {0} AND [TypePropertyID] = {1}", ncounter, "12001021", "Specials");
-                    u.GetTableBySQL(supdate);
+                    u.GetTableBySQL(supdate, ncounter, "12001021", "Specials");
 
                 }
 
