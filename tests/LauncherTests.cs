@@ -167,11 +167,13 @@ namespace Tests
         public void ChoosingAProfileLoadsItAndMakesItTheSelectedOne()
         {
             var f = Open();
-            AddProfile(f, "Work", sRoot + @"/W\");
+            AddProfile(f, "My_Work", sRoot + @"/W\");
             Ui.Field<ListBox>(f, "lbProfiles").SelectedItem = "Default";
             Assert.Equal("Default", Box(f, "tbProfileName").Text);
             Assert.Equal(sRoot + @"/Projects\", Box(f, "tbProjectPath").Text);
             Assert.Equal("Default", f.GetDefaultXMLSetting("Selected"));
+            Ui.Field<ListBox>(f, "lbProfiles").SelectedItem = "My_Work";
+            Assert.Equal(sRoot + @"/W\", Box(f, "tbProjectPath").Text);
         }
 
         [Fact]
@@ -298,7 +300,10 @@ namespace Tests
             File.Delete(sStarted);
             using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(sV8R3 + @"Recent File List\", true))
                 rk.DeleteValue("File1");
-            Ui.Field<Button>(Open(), "btStartProj").PerformClick();
+            // A program folder without its trailing separator is joined all the same.
+            var g = Open();
+            Box(g, "tbProgram").Text = sBin.TrimEnd('/');
+            Ui.Field<Button>(g, "btStartProj").PerformClick();
             Assert.Equal(new[] { "" }, Started());
         }
 
@@ -347,7 +352,7 @@ namespace Tests
                 rk.SetValue("", "SeeStarterTests.Project");
             using (RegistryKey rk = Registry.ClassesRoot.CreateSubKey(@"SeeStarterTests.Project\shell\open\command"))
                 rk.SetValue("", "\"C:\\App\\SEE.exe\" \"%1\"");
-            Assert.Equal("\"C:\\App\\SEE.exe\"", ProfileStartForm.GetProgramFolder("V8R3"));
+            Assert.Equal("C:\\App\\", ProfileStartForm.GetProgramFolder("V8R3"));
         }
     }
 }

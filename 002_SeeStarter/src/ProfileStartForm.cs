@@ -104,10 +104,11 @@ namespace SeeStarter
 
                 foreach (DataRow dr in dtFiltered.Rows)
                 {
-                    // The text before the first '_' is taken as the profile name, e.g.
-                    // "Default_Proj" gives "Default". A name that itself holds '_' is listed only
-                    // up to that character.
+                    // The text before the last '_' is taken as the profile name, e.g.
+                    // "Default_Proj" gives "Default" and "My_Work_Proj" gives "My_Work".
                     string[] pro = dr["ProfileSetting"].ToString().Split('_');
+                    if (pro.Length > 1)
+                        pro[0] = string.Join("_", pro, 0, pro.Length - 1);
                     if (pro.Length > 0)
                     {
                         if (!lbProfiles.Items.Contains(pro[0]))
@@ -421,15 +422,16 @@ namespace SeeStarter
         }
 
         /// <summary>
-        /// The program path must end with a backslash because the exe name is appended directly:
-        /// C:\App\ plus SEE gives C:\App\SEE.exe. Returns false if the process cannot be started.
+        /// The exe name is joined to the program path, with or without its trailing backslash:
+        /// C:\App plus SEE gives C:\App\SEE.exe. Shows the error and returns false if the process
+        /// cannot be started.
         /// </summary>
         public bool OpenPage(string sProjName)
         {
             try
             {
                 Process p = new Process();
-                p.StartInfo.FileName = tbProgram.Text + progName + ".exe";
+                p.StartInfo.FileName = Path.Combine(tbProgram.Text, progName + ".exe");
 
                 // An empty name or "File1" starts the program without a project argument.
                 if (sProjName != "" && sProjName != "File1")
@@ -438,8 +440,9 @@ namespace SeeStarter
                  p.Start();
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("Error starting " + progName + ": " + ex.Message);
                 return false;
             }
         }
@@ -469,9 +472,8 @@ namespace SeeStarter
 
         /// <summary>
         /// Reads the App Paths "Path" value. If that fails, it falls back to the open command of
-        /// the .sep file type with the quoted %1 removed and the text trimmed, e.g.
-        /// "C:\App\SEE.exe" "%1" gives "C:\App\SEE.exe" with its quotes. Returns "" if both lookups
-        /// fail.
+        /// the .sep file type with the quoted %1 and the quotes removed, and takes the folder of
+        /// the exe, e.g. "C:\App\SEE.exe" "%1" gives C:\App\. Returns "" if both lookups fail.
         /// </summary>
         public static string GetProgramFolder(string sVer)
         {
@@ -521,8 +523,8 @@ namespace SeeStarter
                             {
                                 handlerName = defaultVal.ToString();
                                 handlerName = handlerName.Replace("\"%1\"", "");
-                                handlerName = handlerName.Trim();
-                                ret = handlerName;
+                                handlerName = handlerName.Trim().Trim('"');
+                                ret = handlerName.Substring(0, handlerName.LastIndexOf('\\') + 1);
                             }
                         }
                     }
@@ -708,9 +710,9 @@ namespace SeeStarter
         }
 
         /// <summary>
-        /// Both keys are opened under HKEY_CURRENT_USER for writing. A failing write skips the
-        /// rest, including the viewer flag, and is not reported. The flag is stored as the string
-        /// "True" or "False".
+        /// Both keys are opened under HKEY_CURRENT_USER for writing. A failing write, or a key that
+        /// is missing, skips the rest, including the viewer flag, and is reported. The flag is
+        /// stored as the string "True" or "False".
         /// </summary>
         private void SetFolders(string sVer, string sP, string sS, string sT)
         {
@@ -730,6 +732,7 @@ namespace SeeStarter
 
             RegistryKey rk = SoftwareKey.OpenSubKey(sRoot, RegistryKeyPermissionCheck.ReadWriteSubTree);
             RegistryKey lk = SoftwareKey.OpenSubKey(sLicensePath, RegistryKeyPermissionCheck.ReadWriteSubTree);
+            SoftwareKey.Close();
 
             try
             {
@@ -746,12 +749,18 @@ namespace SeeStarter
                 {
                     lk.SetValue("UseAsViewerApplication", "False", RegistryValueKind.String);
                 }
-                // Closing the keys writes their values out before the registry file is imported.
-                rk.Close();
-                lk.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("Error writing the folders of " + sVer + " to the registry: " + ex.Message);
+            }
+            finally
+            {
+                // Closing the keys writes their values out before the registry file is imported.
+                if (rk != null)
+                    rk.Close();
+                if (lk != null)
+                    lk.Close();
             }
         }
 
