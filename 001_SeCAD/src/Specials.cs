@@ -202,8 +202,8 @@ namespace SeCAD
             {
                 sGroup = "-";
             }
-            string sqlInsert = @"INSERT INTO TypeProperties ([TypeCounter],[TypePropertyID],[TypeProperty]) VALUES ";
-            string sqlUpdate = @"UPDATE TypeProperties SET ";
+            string sqlInsert = @"INSERT INTO TypeProperties ([TypeCounter],[TypePropertyID],[TypeProperty]) VALUES (@0,@1,@2)";
+            string sqlUpdate = @"UPDATE TypeProperties SET [TypePropertyID] = @1,[TypeProperty] = @2 WHERE [TypeCounter] = @0 AND [TypePropertyID] = @1";
             if (!u.IsPartExistInType(sPartNo))
             {
                 
@@ -215,22 +215,21 @@ namespace SeCAD
                 if (ncounter != "")
                 {
                     //costprice
-                    string sinsert = sqlInsert + "(@0,@1,@2)";
-                    u.GetTableBySQL(sinsert, ncounter, "12000150", sCost);
+                    u.GetTableBySQL(sqlInsert, ncounter, "12000150", sCost);
                     //weight
-                    u.GetTableBySQL(sinsert, ncounter, "12000070", sWeight);
+                    u.GetTableBySQL(sqlInsert, ncounter, "12000070", sWeight);
                     //assemblytime
-                    u.GetTableBySQL(sinsert, ncounter, "12000080", sTime);
+                    u.GetTableBySQL(sqlInsert, ncounter, "12000080", sTime);
                     //discount - specials
-                    u.GetTableBySQL(sinsert, ncounter, "12000090", sMargin);
+                    u.GetTableBySQL(sqlInsert, ncounter, "12000090", sMargin);
                     //detailed description
-                    u.GetTableBySQL(sinsert, ncounter, "12000120", sDescription);
+                    u.GetTableBySQL(sqlInsert, ncounter, "12000120", sDescription);
                     //system name
-                    u.GetTableBySQL(sinsert, ncounter, "12000020", "M");
+                    u.GetTableBySQL(sqlInsert, ncounter, "12000020", "M");
                     //x dimension
-                    u.GetTableBySQL(sinsert, ncounter, "12000040", sWidth);
+                    u.GetTableBySQL(sqlInsert, ncounter, "12000040", sWidth);
                     //group
-                    u.GetTableBySQL(sinsert, ncounter, "12001021", "Specials");
+                    u.GetTableBySQL(sqlInsert, ncounter, "12001021", "Specials");
                     return;
                 }
             }
@@ -242,26 +241,25 @@ namespace SeCAD
                 if (ncounter != "")
                 {
                     //costprice
-                    string supdate = sqlUpdate + "[TypePropertyID] = @1,[TypeProperty] = @2 WHERE [TypeCounter] = @0 AND [TypePropertyID] = @1";
-                    u.GetTableBySQL(supdate, ncounter, "12000150", sCost);
+                    u.GetTableBySQL(sqlUpdate, ncounter, "12000150", sCost);
                     //weight
-                    u.GetTableBySQL(supdate, ncounter, "12000070", sWeight);
+                    u.GetTableBySQL(sqlUpdate, ncounter, "12000070", sWeight);
                     //assemblytime
-                    u.GetTableBySQL(supdate, ncounter, "12000080", sTime);
+                    u.GetTableBySQL(sqlUpdate, ncounter, "12000080", sTime);
                     //discount - specials
-                    u.GetTableBySQL(supdate, ncounter, "12000090", sMargin);
+                    u.GetTableBySQL(sqlUpdate, ncounter, "12000090", sMargin);
                     // A type that has no discount yet gets it once.
                     if (u.GetStringFromTable("TypeProperties", "TypeCounter", "TypeCounter = @0 AND TypePropertyID = @1", ncounter, "12000090") == "")
-                        u.GetTableBySQL(sqlInsert + "(@0,@1,@2)", ncounter, "12000090", sMargin);
+                        u.GetTableBySQL(sqlInsert, ncounter, "12000090", sMargin);
 
                     //detailed description
-                    u.GetTableBySQL(supdate, ncounter, "12000120", sDescription);
+                    u.GetTableBySQL(sqlUpdate, ncounter, "12000120", sDescription);
                     //system name
-                    u.GetTableBySQL(supdate, ncounter, "12000020", "M");
+                    u.GetTableBySQL(sqlUpdate, ncounter, "12000020", "M");
                     //x dimension
-                    u.GetTableBySQL(supdate, ncounter, "12000040", sWidth);
+                    u.GetTableBySQL(sqlUpdate, ncounter, "12000040", sWidth);
                     //group
-                    u.GetTableBySQL(supdate, ncounter, "12001021", "Specials");
+                    u.GetTableBySQL(sqlUpdate, ncounter, "12001021", "Specials");
 
                 }
 
